@@ -1,0 +1,11 @@
+namespace ClrExtensions.My {
+	
+	[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+	internal class MyComputer : global::Microsoft.VisualBasic.Devices.Computer {
+		[global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+		[global::System.Diagnostics.DebuggerHiddenAttribute()]
+		public MyComputer() {
+		}
+	}
+}

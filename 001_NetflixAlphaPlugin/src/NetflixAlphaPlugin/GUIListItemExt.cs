@@ -1,0 +1,8 @@
+using MediaPortal.GUI.Library;
+
+namespace NetflixAlphaPlugin
+{
+    class GUIListItemExt : GUIListItem
+    {
+    }
+}

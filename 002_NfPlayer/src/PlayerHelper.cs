@@ -1,0 +1,46 @@
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace NfPlayer
+{
+  public class PlayerHelper
+  {
+    public static void SetPlayerMFocus( Form f )
+    {
+      Screen s = Screen.FromControl( f );
+      if( s == null )
+      { s = Screen.PrimaryScreen; }
+
+      // A point 10 pixels inside the right edge and 100 down, in form coordinates.
+      Point p = f.PointToScreen( new Point( f.Width - 10, 100 ) );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.MOVE, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTDOWN, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTUP, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
+    }
+
+    private static uint MConvertPos( int pos, int bound )
+    {
+      // Divides before multiplying, e.g. bound 1920 gives 65535 / 1920 = 34, so pos 960 maps to
+      // 32640.
+      return (uint) ((pos * (int) (65535 / bound)));
+    }
+
+	
+    internal static void PlayPause( Form f, WebBrowser w )
+    {
+      SetPlayerFocus( f, w );
+      // SendWait types into whatever has focus, so focus is set first.
+      SendKeys.SendWait(" ");
+    }
+
+    internal static void SetPlayerFocus( Form player, WebBrowser web_view )
+    {
+      web_view.Focus();
+      // Looked up by name, so the text box must keep the name "txt_dummy".
+      player.Controls[ "txt_dummy" ].Focus();
+      web_view.Focus();
+      // The loaded page must contain an element with id "SLPlayer", or this call throws.
+      web_view.Document.GetElementById( "SLPlayer" ).Focus();
+    }
+  }
+}
