@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 
 using MediaPortal.Configuration;
-using MediaPortal.Profile;
 using Netflix.Structures;
 using Netflix.Structures.v2;
 

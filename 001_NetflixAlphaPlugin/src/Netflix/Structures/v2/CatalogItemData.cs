@@ -1,0 +1,34 @@
+using System.Xml.Serialization;
+
+namespace Netflix.Structures.v2 {
+	[XmlRoot (ElementName = "catalog_title")]
+	public class CatalogItemData {
+		[XmlElement ("id")]
+		public string Id { get; set; }
+
+		[XmlElement ("title")]
+		public Title Title { get; set; }
+
+		[XmlElement ("release_year")]
+		public string ReleaseYear { get; set; }
+
+		[XmlElement ("category")]
+		public Category [] Categories { get; set; } = new Category [0];
+
+		[XmlElement ("average_rating")]
+		public string AverageRating { get; set; }
+
+		[XmlElement ("link")]
+		public Link [] Links { get; set; } = new Link [0];
+	}
+
+	public class Title {
+		[XmlAttribute ("regular")]
+		public string Regular { get; set; }
+
+		[XmlAttribute ("episode_short_raw")]
+		public string EpisodeShortRaw { get; set; }
+
+		public override string ToString () { return Regular; }
+	}
+}
