@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using NetflixAlphaPlugin.Config;
 using MediaPortal.Configuration;
-using MediaPortal.Player;
-using MediaPortal.GUI.View;
 using MediaPortal.Dialogs;
 using MediaPortal.GUI.Library;
 using Netflix.Queues;
@@ -14,7 +12,6 @@ using System.IO;
 using NetflixAlphaPlugin.Data;
 using NetflixAlphaPlugin.Plugin;
 using Netflix;
-using MediaPortal.TagReader;
 
 namespace NetflixAlphaPlugin
 {

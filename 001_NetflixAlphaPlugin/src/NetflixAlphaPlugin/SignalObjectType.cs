@@ -1,0 +1,8 @@
+namespace NetflixAlphaPlugin
+{
+    public enum SignalObjectType
+    {
+        Message,
+        Error
+    }
+}
