@@ -112,29 +112,45 @@ namespace Tests
     }
 
     /// <summary>
-    /// Answers the WinForms message boxes shown while it is active, one answer each, and keeps
-    /// their captions and texts.
+    /// Answers the WinForms message boxes (with a button's text) and file dialogs (with a file name)
+    /// shown while it is active, one answer each, and keeps the message boxes' captions and texts.
     /// </summary>
-    public sealed class MessageBoxes : IDisposable
+    public sealed class Answers : IDisposable
     {
         public readonly List<string> Shown = new List<string>();
         private readonly Queue<string> answers;
+        private readonly HashSet<Form> answered = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
-        public MessageBoxes(params string[] answers)
+        public Answers(params string[] answers)
         {
             this.answers = new Queue<string>(answers);
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                answered.RemoveWhere(f => !f.Visible);
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "DialogForm").Where(f => this.answers.Count > 0 && answered.Add(f)).ToList())
                 {
-                    var text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-                    Shown.Add(box.Text + ": " + text);
-                    string answer = this.answers.Count > 0 ? this.answers.Dequeue() : "OK";
-                    box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+                    string answer = this.answers.Dequeue();
+                    if (box.GetType().Name == "DialogForm")
+                    {
+                        All(box).OfType<ComboBox>().ElementAt(1).Text = answer;
+                        answer = "Open";
+                    }
+                    else
+                        Shown.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                    All(box).OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
                 }
             };
             timer.Start();
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c)) yield return child;
+            }
         }
 
         public static void Pump(int milliseconds = 300)
