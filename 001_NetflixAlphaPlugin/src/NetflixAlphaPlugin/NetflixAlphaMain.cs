@@ -111,7 +111,7 @@ namespace NetflixAlphaPlugin
             if (aToken == null)
             {
                 Log.Error("Missing Netflix authorization token!");
-                GUIHelper.ShowOkDialog("Authorization error", "Missing Netflix authorization!/r/nPlease configure plugin");
+                GUIHelper.ShowOkDialog("Authorization error", "Missing Netflix authorization!\r\nPlease configure plugin");
             }
             else
             {
