@@ -55,11 +55,6 @@ namespace Tests
             return dir;
         }
 
-        public static string Get(string url)
-        {
-            using (var client = new WebClient()) return client.DownloadString(url);
-        }
-
         /// <summary>Signs in on the stand-in's page with the browser stand-in, as the user would.</summary>
         public static void SignIn(string url)
         {
