@@ -11,6 +11,7 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all PATH="$PWD/stubs/browser:$PATH"
 export NETFLIX_API_URL=${NETFLIX_API_URL:-http://127.0.0.1:8765}
 host=$PWD/host
+[ "${1:-}" = test ] && host=$PWD/tests/results/host   # the tests get a host folder of their own
 # user32 is a system library on Windows: its stand-in is found on the library path, also when the
 # plug-in starts plugins\NfPlayer\NfPlayer.exe by a path that Mono does not split into folders.
 export LD_LIBRARY_PATH="$host/plugins/NfPlayer${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
@@ -28,10 +29,10 @@ build() {
 case "${1:-build}" in
   build) build ;;
   test)
+    rm -rf tests/results
     build
-    rm -rf tests/results && mkdir -p tests/results
     status=0
-    mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
+    mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
       tests/bin/Release/net48/Tests.dll -parallel none -noshadow -noappdomain -xml tests/results/results.xml || status=$?
     python3 -c "import sys,xml.etree.ElementTree as E; a=E.parse(sys.argv[1]).getroot().find('assembly'); print('%s passed, %s failed' % (a.get('passed'), a.get('failed')))" tests/results/results.xml
     exit $status ;;

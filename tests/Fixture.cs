@@ -17,13 +17,13 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Shared by all tests: the host folder that dev.sh lays out, and the API stand-in started on a
+    /// Shared by all tests: the host folder that dev.sh lays out for them, and the API stand-in started on a
     /// free port of 127.0.0.1 with the plug-in pointed at it.
     /// </summary>
     public static class Env
     {
         public static readonly string Root = FindRoot();
-        public static readonly string HostDir = Path.Combine(Root, "host");
+        public static readonly string HostDir = Path.Combine(Root, "tests", "results", "host");
         public static readonly AccessToken DemoToken = new AccessToken("T1demo-token", "T1demo-secret", "T1demo");
         private static Process api;
 
