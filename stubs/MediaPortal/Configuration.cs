@@ -6,14 +6,14 @@ namespace MediaPortal.Configuration
 {
   public static class Config
   {
-    public enum Dir { Base, Plugins, Skin, Database, Thumbs }
+    public enum Dir { Plugins, Skin, Database, Thumbs }
 
     /// <summary>The host's folder; the host program's own by default.</summary>
     public static string BasePath { get; set; } = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
 
     public static string GetFolder(Dir dir)
     {
-      return dir == Dir.Base ? BasePath : Path.Combine(BasePath, dir.ToString().ToLowerInvariant());
+      return Path.Combine(BasePath, dir.ToString().ToLowerInvariant());
     }
   }
 }

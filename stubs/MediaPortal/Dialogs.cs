@@ -28,7 +28,6 @@ namespace MediaPortal.Dialogs
     public bool DisplayProgressBar { get; set; }
     public bool ShowWaitCursor { get; set; }
     public int Percentage { get; set; }
-    public bool IsOpen { get; private set; }
     public string Heading { get; private set; }
     public string Line { get; private set; }
 
@@ -38,11 +37,11 @@ namespace MediaPortal.Dialogs
 
     public void SetLine(int lineNr, string text) { Line = text; }
 
-    public void StartModal(int parentId) { IsOpen = true; }
+    public void StartModal(int parentId) { }
 
     public void Progress() { Console.WriteLine("[progress] {0} {1}% {2}", Heading, Percentage, Line); }
 
-    public void Close() { IsOpen = false; }
+    public void Close() { }
   }
 
   public class VirtualKeyboard : GUIWindow

@@ -38,7 +38,7 @@ namespace MediaPortal
       if (window == null) return 1;
       GUIWindowManager.Add(window);
       if (!window.Init()) Console.WriteLine("[host] skin file not loaded");
-      Run(window, Console.In);
+      Run(window);
       return 0;
     }
 
@@ -61,13 +61,13 @@ namespace MediaPortal
     }
 
     /// <summary>Activates the window, then runs the commands read from input until quit.</summary>
-    public static void Run(GUIWindow window, TextReader input)
+    public static void Run(GUIWindow window)
     {
       var before = new Dictionary<string, string>(GUIPropertyManager.Properties);
       window.PageLoad();
       Print(window, before);
       string line;
-      while ((line = input.ReadLine()) != null && line.Trim() != "quit")
+      while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
       {
         before = new Dictionary<string, string>(GUIPropertyManager.Properties);
         Command(window, line.Trim());
