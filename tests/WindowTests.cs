@@ -120,6 +120,15 @@ namespace Tests
         }
 
         [Fact]
+        public void SearchWithoutMatchListsNothing()
+        {
+            Open(true);
+            Do("1", "zzz\n");
+            Assert.DoesNotContain("[dialog]", output);
+            Assert.Empty(Labels);
+        }
+
+        [Fact]
         public void MovingOntoATitleSetsItsProperties()
         {
             Open(true);

@@ -3,8 +3,13 @@ using System.Xml.Serialization;
 namespace Netflix.Structures.v2 {
 	[XmlRoot (ElementName = "queue")]
 	public class InstantQueueData {
+		private Link [] links;
+
+		/// <summary>
+		/// Empty, not null, when the response holds no link (XmlSerializer then sets null).
+		/// </summary>
 		[XmlElement ("link")]
-		public Link [] Links { get; set; } = new Link [0];
+		public Link [] Links { get { return links ?? new Link [0]; } set { links = value; } }
 	}
 
 	/// <summary>
@@ -12,7 +17,12 @@ namespace Netflix.Structures.v2 {
 	/// </summary>
 	[XmlRoot (ElementName = "catalog_titles")]
 	public class CatalogTitles {
+		private Link [] links;
+
+		/// <summary>
+		/// Empty, not null, when the response holds no link (XmlSerializer then sets null).
+		/// </summary>
 		[XmlElement ("link")]
-		public Link [] Links { get; set; } = new Link [0];
+		public Link [] Links { get { return links ?? new Link [0]; } set { links = value; } }
 	}
 }
