@@ -14,6 +14,7 @@ host=$PWD/host
 [ "${1:-}" = test ] && host=$PWD/tests/results/host   # the tests get a host folder of their own
 # user32 is a system library on Windows: its stand-in is found on the library path, also when the
 # plug-in starts plugins\NfPlayer\NfPlayer.exe by a path that Mono does not split into folders.
+# The setup dialog (config, test) opens the sign-in page through the URL opening stand-in, liburlopen.so.
 export LD_LIBRARY_PATH="$host/plugins/NfPlayer${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 
 build() {
@@ -24,6 +25,7 @@ build() {
   cp 001_NetflixAlphaPlugin/skin/netflixalpha.xml "$host"/skin/
   cp 002_NfPlayer/bin/Release/net48/NfPlayer.exe* "$host"/plugins/NfPlayer/
   gcc -shared -fPIC -o "$host"/plugins/NfPlayer/libuser32.so stubs/user32/user32.c
+  gcc -shared -fPIC -o "$host"/liburlopen.so stubs/browser/urlopen.c
 }
 
 case "${1:-build}" in
@@ -32,13 +34,13 @@ case "${1:-build}" in
     rm -rf tests/results
     build
     status=0
-    mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
+    LD_PRELOAD="$host"/liburlopen.so mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe \
       tests/bin/Release/net48/Tests.dll -parallel none -noshadow -noappdomain -xml tests/results/results.xml || status=$?
     python3 -c "import sys,xml.etree.ElementTree as E; a=E.parse(sys.argv[1]).getroot().find('assembly'); print('%s passed, %s failed' % (a.get('passed'), a.get('failed')))" tests/results/results.xml
     exit $status ;;
   api) exec python3 stubs/netflix_api/server.py "${2:-8765}" ;;
   window) cd "$host" && exec mono MediaPortal.exe ;;
-  config) cd "$host" && exec mono MediaPortal.exe config ;;
+  config) cd "$host" && LD_PRELOAD="$host"/liburlopen.so exec mono MediaPortal.exe config ;;
   player) shift; cd "$host"/plugins/NfPlayer && exec mono NfPlayer.exe "$@" ;;
   *) sed -n '2,9p' "$0"; exit 2 ;;
 esac

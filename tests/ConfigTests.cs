@@ -82,6 +82,21 @@ namespace Tests
         }
 
         [Fact]
+        public void LinkSignsInInTheBrowserAndStoresTheAccount()
+        {
+            System.Environment.SetEnvironmentVariable("BROWSER_LOGIN", "demo@example.com");
+            System.Environment.SetEnvironmentVariable("BROWSER_PASSWORD", "demo");
+            Open("No");
+            using (Answers answers = new Answers("Yes", "OK") { Ready = () => Env.Processes("browser/xdg-open").Count == 0 })
+            {
+                Click("but_link");
+                Assert.Equal("Authorization saved: Authorization iformation saved", answers.Shown.Last());
+            }
+            Assert.Equal("T1demo", Singleton.Db.LoadAccessToken().UserId);
+            Assert.True(Get<Button>("but_unlink").Enabled && !Get<Button>("but_link").Enabled);
+        }
+
+        [Fact]
         public void UnlinkDeletesTheStoredAuthorization()
         {
             Singleton.Db.SaveAuthorization(Env.DemoToken, new UserInfo { UserId = "T1demo" });

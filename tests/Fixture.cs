@@ -116,12 +116,15 @@ namespace Tests
         private readonly Queue<string> answers;
         private readonly HashSet<Form> answered = new HashSet<Form>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        /// <summary>Answers wait until this is true.</summary>
+        public Func<bool> Ready = () => true;
 
         public Answers(params string[] answers)
         {
             this.answers = new Queue<string>(answers);
             timer.Tick += (s, e) =>
             {
+                if (!Ready()) return;
                 answered.RemoveWhere(f => !f.Visible);
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" || f.GetType().Name == "DialogForm").Where(f => this.answers.Count > 0 && answered.Add(f)).ToList())
                 {
