@@ -94,6 +94,8 @@ namespace Tests
             }
             Assert.Equal("T1demo", Singleton.Db.LoadAccessToken().UserId);
             Assert.True(Get<Button>("but_unlink").Enabled && !Get<Button>("but_link").Enabled);
+            Click("but_diag");
+            Assert.Equal(new[] { "Authorization token test: OK", "Recommendations test: OK", "Instant queue test: OK" }, Rows);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Netflix {
 
 		public AccessToken GetAccessToken (RequestToken rt) {
 			var r = ParseForm (Call ("/oauth/access_token", rt.Token, rt.TokenSecret, null));
-			return new AccessToken (r ["oauth_token"], r ["oauth_token_secret"], r ["user_id"]);
+			return accessToken = new AccessToken (r ["oauth_token"], r ["oauth_token_secret"], r ["user_id"]);
 		}
 
 		public UserInfo GetUserInfo (AccessToken token) {
