@@ -13,13 +13,13 @@ namespace Netflix.Structures.v2 {
 		public string ReleaseYear { get; set; }
 
 		[XmlElement ("category")]
-		public Category [] Categories { get; set; } = new Category [0];
+		public Category [] Categories { get; set; }
 
 		[XmlElement ("average_rating")]
 		public string AverageRating { get; set; }
 
 		[XmlElement ("link")]
-		public Link [] Links { get; set; } = new Link [0];
+		public Link [] Links { get; set; }
 	}
 
 	public class Title {

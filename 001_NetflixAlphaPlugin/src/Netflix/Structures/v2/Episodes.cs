@@ -4,7 +4,7 @@ namespace Netflix.Structures.v2 {
 	[XmlRoot (ElementName = "programs")]
 	public class Episodes {
 		[XmlElement ("program")]
-		public Episode [] InstantEpisodes { get; set; } = new Episode [0];
+		public Episode [] InstantEpisodes { get; set; }
 	}
 
 	/// <summary>
