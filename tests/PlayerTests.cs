@@ -58,14 +58,32 @@ namespace Tests
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is Player);
         }
 
+        private static void Send(Player player, int message, long lParam)
+        {
+            var m = Message.Create(player.Handle, message, IntPtr.Zero, (IntPtr)lParam);
+            typeof(Player).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(player, new object[] { m });
+            Answers.Pump(100);
+        }
+
         [Fact]
         public void RemoteStopClosesThePlayer()
         {
             Player player = Show(true);
-            var stop = Message.Create(player.Handle, 0x0319, IntPtr.Zero, (IntPtr)0x000D0000);
-            typeof(Player).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(player, new object[] { stop });
-            Answers.Pump(100);
+            Send(player, 0x00FF, 0x1000D0000L);   // WM_INPUT with a raw input handle above 4 GiB
+            Assert.False(player.IsDisposed);
+            Send(player, 0x0319, 0x000D0000);
             Assert.True(player.IsDisposed);
+        }
+
+        [Fact]
+        public void PlayPauseBeforeThePageLoadsKeepsThePlayerOpen()
+        {
+            using (Player player = Show(true))
+            {
+                Field<ToolStrip>(player, "toolStrip1").Items[0].PerformClick();
+                Send(player, 0x0319, 0x102E0000);
+                Assert.False(player.IsDisposed);
+            }
         }
     }
 }

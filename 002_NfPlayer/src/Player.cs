@@ -66,11 +66,10 @@ namespace NfPlayer
 
     private void Player_Shown( Object sender, EventArgs e )
     {
-      // Runs in Shown because the form handle must exist; only the first array entry is registered
-      // since the count passed is 1.
+      // Runs in Shown because the form handle must exist; both array entries are registered.
       RawDevice.RAWINPUTDEVICE[] rawDevice = LoadRawDeviceConfiguration( this.Handle );
       bool status = User32.RegisterRawInputDevices( rawDevice,
-                            1,
+                            (uint) rawDevice.Length,
                             (uint)Marshal.SizeOf( typeof( RawDevice.RAWINPUTDEVICE ) ) );
       if ( !status )
       {
@@ -101,10 +100,10 @@ namespace NfPlayer
       rawDevice[0].hwndTarget = handle;
 
       // Include device
-      rawDevice[0].dwFlags = 0;
-      rawDevice[0].usUsage = usUsage;
-      rawDevice[0].usUsagePage = 0x000C;
-      rawDevice[0].hwndTarget = handle;
+      rawDevice[1].dwFlags = 0;
+      rawDevice[1].usUsage = usUsage;
+      rawDevice[1].usUsagePage = 0x000C;
+      rawDevice[1].hwndTarget = handle;
 
       return rawDevice;
     }
@@ -118,7 +117,7 @@ namespace NfPlayer
       const int WM_APPCOMMAND = 0x0319;
 
       // The same lParam test applies to all four message types.
-      long command = m.LParam.ToInt32();
+      long command = m.LParam.ToInt64();
 
       if(m.Msg == WM_APPCOMMAND || m.Msg == WM_INPUT || m.Msg == WM_KEYDOWN || m.Msg == WM_CHAR)
       {

@@ -20,9 +20,8 @@ namespace NfPlayer
 
     private static uint MConvertPos( int pos, int bound )
     {
-      // Divides before multiplying, e.g. bound 1920 gives 65535 / 1920 = 34, so pos 960 maps to
-      // 32640.
-      return (uint) ((pos * (int) (65535 / bound)));
+      // Multiplies before dividing, e.g. bound 1920 maps pos 960 to 32767.
+      return (uint) ( pos * 65535 / bound );
     }
 
 	
@@ -39,8 +38,8 @@ namespace NfPlayer
       // Looked up by name, so the text box must keep the name "txt_dummy".
       player.Controls[ "txt_dummy" ].Focus();
       web_view.Focus();
-      // The loaded page must contain an element with id "SLPlayer", or this call throws.
-      web_view.Document.GetElementById( "SLPlayer" ).Focus();
+      // Nothing to focus before a page has loaded or when it has no element with id "SLPlayer".
+      web_view.Document?.GetElementById( "SLPlayer" )?.Focus();
     }
   }
 }
