@@ -150,6 +150,11 @@ namespace Tests
             Assert.Equal("Ivar Dahl, ", GUIPropertyManager.GetProperty("#MovingPictures.SelectedMovie.actors"));
             Assert.Equal("105 min", GUIPropertyManager.GetProperty("#MovingPictures.SelectedMovie.runtime.localized.long"));
             Assert.Equal(new[] { "Play Night Train to Oslo" }, Labels);
+            Open(true);
+            Do("1", "reel\n");
+            Do("0");
+            Assert.Equal("", GUIPropertyManager.GetProperty("#MovingPictures.SelectedMovie.year"));
+            Assert.Equal(new[] { "Play Untitled Reel" }, Labels);
         }
 
         [Fact]
@@ -161,6 +166,10 @@ namespace Tests
             Assert.Equal(new[] { "Blank Canvas: Season 1", "Blank Canvas: Season 2" }, Labels);
             Do("1");
             Assert.Equal(new[] { "Oil", "Water" }, Labels);
+            Open(true);
+            Do("1", "tides\n");
+            Do("0");
+            Assert.Equal(new[] { "Tides: Season 1", "Tides: Season 3" }, Labels);
         }
 
         [Fact]

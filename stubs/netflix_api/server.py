@@ -156,7 +156,8 @@ class Api(BaseHTTPRequestHandler):
         title = SubElement(root, 'title', regular=regular)
         if short:
             title.set('episode_short_raw', short)
-        SubElement(root, 'release_year').text = t['year']
+        if 'year' in t:
+            SubElement(root, 'release_year').text = t['year']
         for g in t['genres']:
             SubElement(root, 'category', scheme=GENRES, label=g)
         SubElement(root, 'average_rating').text = t['rating']

@@ -103,7 +103,7 @@ namespace NetflixAlphaPlugin
             GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.score.localized", t.AverageRating.ToString());
             GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.directors", t.Directors);
             GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.actors", t.Cast);
-            GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.year", t.ReleaseYear.ToString());
+            GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.year", t.ReleaseYear ?? string.Empty);
             GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.summary", t.Synopsis);
 
             if (t.Runtime != 0)

@@ -61,7 +61,7 @@ namespace Netflix.Queues {
 		}
 
 		public string Id { get { return movieId; } }
-		public string Synopsis { get { return Regex.Replace (Data.Links.Where (l => l.Rel == "http://schemas.netflix.com/catalog/titles/synopsis").FirstOrDefault ().Synopsis, "<.*?>", String.Empty); } }
+		public string Synopsis { get { return Regex.Replace (Data.Links.Where (l => l.Rel == "http://schemas.netflix.com/catalog/titles/synopsis").FirstOrDefault ()?.Synopsis ?? String.Empty, "<.*?>", String.Empty); } }
 		public string Title { get { return Data.Title.ToString (); } }
 		public string CoverUrl { get { return Data.Links.Where (x => x.Rel == "http://schemas.netflix.com/catalog/titles/box_art").FirstOrDefault ().BoxArt.BoxArt.OrderByDescending (l => l.Width).First ().Href; } }
 		public string ReleaseYear { get { return Data.ReleaseYear; } }
@@ -137,7 +137,7 @@ namespace Netflix.Queues {
 			get {
 				if (TitleInstantAvailability != null && TitleInstantAvailability.Category.Label == "instant") {
 					quality = TitleInstantAvailability.Category.SubCategories.Where (c => c.Scheme == "http://api-public.netflix.com/categories/title_formats/quality").SingleOrDefault ();
-					return quality.Label;
+					return quality == null ? String.Empty : quality.Label;
 				}
 
 				return String.Empty;
@@ -172,6 +172,7 @@ namespace Netflix.Queues {
 
 					for (int i = minSeasonNum; i <= maxSeasonNum; i++) {
 						var episodeInSeason = Episodes.Where (e => e.Episode.SeasonNumber == i.ToString ()).ToArray ();
+						if (episodeInSeason.Length == 0) continue;
 						string seasonTitle = episodeInSeason.First ().Episode.Title.Regular;
 						string episodeTitleRaw = episodeInSeason.First ().Episode.Title.EpisodeShortRaw;
 						seasonList [i] = new Season (seasonTitle.Substring (0, seasonTitle.Length - (episodeTitleRaw.Length + 2)), i, episodeInSeason, this);
