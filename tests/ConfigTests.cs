@@ -87,6 +87,13 @@ namespace Tests
             System.Environment.SetEnvironmentVariable("BROWSER_LOGIN", "demo@example.com");
             System.Environment.SetEnvironmentVariable("BROWSER_PASSWORD", "demo");
             Open("No");
+            string api = Tools.ApiUrl;
+            Tools.ApiUrl = "http://127.0.0.1:1";   // nothing listens there: the service is unavailable
+            using (Answers down = new Answers("OK"))
+            {
+                try { Click("but_link"); } finally { Tools.ApiUrl = api; }
+                Assert.Equal("Error: There was an error while getting the request token.", down.Shown.Single());
+            }
             using (Answers answers = new Answers("Yes", "OK") { Ready = () => Env.Processes("browser/xdg-open").Count == 0 })
             {
                 Click("but_link");

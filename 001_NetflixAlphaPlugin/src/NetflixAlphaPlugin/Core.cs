@@ -141,7 +141,15 @@ namespace NetflixAlphaPlugin
             }
             else
             {
-                Process.Start(playerPath.Value, url);
+                try
+                {
+                    Process.Start(playerPath.Value, url);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(String.Format("Error while starting the player: {0}", ex));
+                    GUIHelper.ShowOkDialog(Translation.Error, "The player could not be started, check its path.");
+                }
             }
         }
     }

@@ -56,7 +56,17 @@ namespace NetflixAlphaPlugin.Plugin
             
             bool accessToken = false;
                         
-            RequestToken rt = netflixCalls.GetRequestToken();
+            RequestToken rt;
+            try
+            {
+                rt = netflixCalls.GetRequestToken();
+            }
+            catch (Exception ex)
+            {
+                Log.Error(string.Format("Error while getting request token: {0}", ex), new object[] { });
+                MessageBox.Show("There was an error while getting the request token.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
             // The user authorizes the request token in the browser. The exchange below may only
             // happen after that, so it waits for the user's answer.
@@ -116,6 +126,7 @@ namespace NetflixAlphaPlugin.Plugin
             // nothing and leaves the buttons as they are.
             if (dr == DialogResult.Yes && Singleton.Db.DeleteAuthorization())
             {
+                aToken = null;
                 MessageBox.Show("Your authorization data was deleted", "Authorization deleted", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 SetGUIAuthorization(false);
             }
@@ -314,7 +325,15 @@ namespace NetflixAlphaPlugin.Plugin
             else
             {
                 string dir = playerPath.Value;
-                Process.Start(dir, url);
+                try
+                {
+                    Process.Start(dir, url);
+                }
+                catch (Exception ex)
+                {
+                    Log.Error(string.Format("Error while starting the player: {0}", ex), new object[] { });
+                    MessageBox.Show("The player could not be started, check its path.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
             
         }
