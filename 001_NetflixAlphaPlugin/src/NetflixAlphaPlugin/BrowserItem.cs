@@ -24,13 +24,17 @@ namespace NetflixAlphaPlugin
                 foreach (string browserKey in localMachine)
                 {
                     RegistryKey browserRegKey = Registry.LocalMachine.OpenSubKey(currentVersionRegistry + "\\" + browserKey);
+                    RegistryKey commandRegKey = browserRegKey.OpenSubKey(@"shell\open\command");
                     items[it++] = new BrowserItem()
                     {
                         Key = browserKey,
                         Name = browserRegKey.GetValue(null).ToString(),
-                        Path = browserRegKey.OpenSubKey(@"shell\open\command").GetValue(null).ToString(),
+                        Path = commandRegKey.GetValue(null).ToString(),
                     };
+                    commandRegKey.Close();
+                    browserRegKey.Close();
                 }
+                rk.Close();
             }
 
             return items;

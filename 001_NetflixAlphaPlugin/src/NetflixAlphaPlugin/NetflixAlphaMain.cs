@@ -15,7 +15,7 @@ using Netflix;
 
 namespace NetflixAlphaPlugin
 {
-    [PluginIcons("NetflixAlphaPlugin.Plugin.NetFlix.png", "NetflixAlphaPlugin.PluginNetFlixDisabled.png")]
+    [PluginIcons("NetflixAlphaPlugin.Plugin.NetFlix.png", "NetflixAlphaPlugin.Plugin.NetFlixDisabled.png")]
     public class NetflixAlphaMain : GUIWindow, ISetupForm
     {
         [SkinControlAttribute(50)]
@@ -214,11 +214,13 @@ namespace NetflixAlphaPlugin
             {
                 case MediaPortal.GUI.Library.Action.ActionType.ACTION_PLAY:
                 case MediaPortal.GUI.Library.Action.ActionType.ACTION_MUSIC_PLAY:
-                    if (this.facade.Selected)
+                    if (this.facade.Selected && facade.SelectedListItem != null && facade.SelectedListItem.MusicTag != null)
                     {
                         GUIListItem item = facade.SelectedListItem;
                         ViewState vState = item.MusicTag as ViewState;
+                        menuStack.Push(lastState);
                         Core.ProcessFacadeItem(vState, facade);
+                        lastState = vState;
                     }
                     break;
                 case MediaPortal.GUI.Library.Action.ActionType.ACTION_PREVIOUS_MENU:
