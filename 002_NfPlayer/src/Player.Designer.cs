@@ -17,7 +17,7 @@ namespace NfPlayer
     {
       System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( Player ) );
       this.toolStrip1 = new System.Windows.Forms.ToolStrip();
-      this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+      this.but_playPause = new System.Windows.Forms.ToolStripButton();
       this.txt_dummy = new System.Windows.Forms.TextBox();
       this.toolStrip1.SuspendLayout();
       this.SuspendLayout();
@@ -25,22 +25,22 @@ namespace NfPlayer
       // toolStrip1
       // 
       this.toolStrip1.Items.AddRange( new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripButton1} );
+            this.but_playPause} );
       this.toolStrip1.Location = new System.Drawing.Point( 0, 0 );
       this.toolStrip1.Name = "toolStrip1";
       this.toolStrip1.Size = new System.Drawing.Size( 736, 25 );
       this.toolStrip1.TabIndex = 0;
       this.toolStrip1.Text = "toolStrip1";
       // 
-      // toolStripButton1
+      // but_playPause
       // 
-      this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-      this.toolStripButton1.Image = ( (System.Drawing.Image)( resources.GetObject( "toolStripButton1.Image" ) ) );
-      this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-      this.toolStripButton1.Name = "toolStripButton1";
-      this.toolStripButton1.Size = new System.Drawing.Size( 69, 22 );
-      this.toolStripButton1.Text = "Play/Pause";
-      this.toolStripButton1.Click += new System.EventHandler( this.toolStripButton1_Click );
+      this.but_playPause.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+      this.but_playPause.Image = ( (System.Drawing.Image)( resources.GetObject( "but_playPause.Image" ) ) );
+      this.but_playPause.ImageTransparentColor = System.Drawing.Color.Magenta;
+      this.but_playPause.Name = "but_playPause";
+      this.but_playPause.Size = new System.Drawing.Size( 69, 22 );
+      this.but_playPause.Text = "Play/Pause";
+      this.but_playPause.Click += new System.EventHandler( this.but_playPause_Click );
       // 
       // txt_dummy
       // 
@@ -70,7 +70,7 @@ namespace NfPlayer
     }
 
     private System.Windows.Forms.ToolStrip toolStrip1;
-    private System.Windows.Forms.ToolStripButton toolStripButton1;
+    private System.Windows.Forms.ToolStripButton but_playPause;
     private System.Windows.Forms.TextBox txt_dummy;
     private System.Windows.Forms.WebBrowser web_view;
   }

@@ -27,10 +27,9 @@ namespace NfPlayer
     ushort usUsage = 0xFFBC;
     ushort usUsagePage = 0x0088;
 
-    public Player( String url, bool full )
+    public Player( String url, bool noFullScreen )
 		{
-      // full is true only when "-nofullscreen" was given, so it is inverted here.
-      fullScreen = !full;
+      fullScreen = !noFullScreen;
       InitializeComponent();
 
       InitBrowser( url );
@@ -145,7 +144,7 @@ namespace NfPlayer
     }
   
 
-    private void toolStripButton1_Click( object sender, EventArgs e )
+    private void but_playPause_Click( object sender, EventArgs e )
     {
       PlayerHelper.PlayPause( this, web_view );
     }

@@ -5,7 +5,7 @@ namespace NfPlayer
 {
   public class PlayerHelper
   {
-    public static void SetPlayerMFocus( Form f )
+    public static void SetPlayerMouseFocus( Form f )
     {
       Screen s = Screen.FromControl( f );
       if( s == null )
@@ -13,12 +13,12 @@ namespace NfPlayer
 
       // A point 10 pixels inside the right edge and 100 down, in form coordinates.
       Point p = f.PointToScreen( new Point( f.Width - 10, 100 ) );
-      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.MOVE, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
-      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTDOWN, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
-      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTUP, MConvertPos( p.X, s.Bounds.Width ), MConvertPos( p.Y, s.Bounds.Height ), 0, 0 );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.MOVE, ToMouseCoordinate( p.X, s.Bounds.Width ), ToMouseCoordinate( p.Y, s.Bounds.Height ), 0, 0 );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTDOWN, ToMouseCoordinate( p.X, s.Bounds.Width ), ToMouseCoordinate( p.Y, s.Bounds.Height ), 0, 0 );
+      User32.mouse_event( (uint) RawDevice.MOUSEEVENTF.ABSOLUTE | (uint) RawDevice.MOUSEEVENTF.LEFTUP, ToMouseCoordinate( p.X, s.Bounds.Width ), ToMouseCoordinate( p.Y, s.Bounds.Height ), 0, 0 );
     }
 
-    private static uint MConvertPos( int pos, int bound )
+    private static uint ToMouseCoordinate( int pos, int bound )
     {
       // Multiplies before dividing, e.g. bound 1920 maps pos 960 to 32767.
       return (uint) ( pos * 65535 / bound );

@@ -15,16 +15,16 @@ namespace NfPlayer
       if ( args.Length > 0 )
       {
         String url = args[ 0 ];
-        bool full = false;
+        bool noFullScreen = false;
         if ( args.Length > 1 )
         {
           // Only an exact "-nofullscreen" turns full screen off.
-          full = args[ 1 ] == "-nofullscreen";
+          noFullScreen = args[ 1 ] == "-nofullscreen";
         }
 
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault( false );
-        Player player = new Player( url, full );
+        Player player = new Player( url, noFullScreen );
         Application.Run( player );
       }
       else
