@@ -151,7 +151,7 @@ namespace Tests
             using (new Answers(player, player))
             {
                 Click("but_browseExtPlayer");
-                Click("button1");
+                Click("but_browseScript");
             }
             Assert.Equal(player, Get<TextBox>("txt_pathToPlayer").Text);
             Assert.Equal(player, Get<TextBox>("txt_pathToScript").Text);

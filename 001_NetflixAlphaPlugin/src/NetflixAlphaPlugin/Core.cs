@@ -136,8 +136,8 @@ namespace NetflixAlphaPlugin
             }
             if (playerEnabled.Enabled)
             {
-                string dir = string.Format("{0}\\NfPlayer\\NfPlayer.exe", MediaPortal.Configuration.Config.GetFolder(MediaPortal.Configuration.Config.Dir.Plugins));
-                Process.Start(dir, url);
+                string playerExe = string.Format("{0}\\NfPlayer\\NfPlayer.exe", MediaPortal.Configuration.Config.GetFolder(MediaPortal.Configuration.Config.Dir.Plugins));
+                Process.Start(playerExe, url);
             }
             else
             {

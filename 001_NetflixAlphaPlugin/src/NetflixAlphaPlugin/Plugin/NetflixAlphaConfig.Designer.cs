@@ -40,7 +40,7 @@ namespace NetflixAlphaPlugin.Plugin
             this.but_diag = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.but_testPlayer = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.but_browseScript = new System.Windows.Forms.Button();
             this.txt_pathToScript = new System.Windows.Forms.TextBox();
             this.chk_runscript = new System.Windows.Forms.CheckBox();
             this.but_browseExtPlayer = new System.Windows.Forms.Button();
@@ -160,7 +160,7 @@ namespace NetflixAlphaPlugin.Plugin
             // groupBox1
             // 
             this.groupBox1.Controls.Add(this.but_testPlayer);
-            this.groupBox1.Controls.Add(this.button1);
+            this.groupBox1.Controls.Add(this.but_browseScript);
             this.groupBox1.Controls.Add(this.txt_pathToScript);
             this.groupBox1.Controls.Add(this.chk_runscript);
             this.groupBox1.Controls.Add(this.but_browseExtPlayer);
@@ -184,15 +184,15 @@ namespace NetflixAlphaPlugin.Plugin
             this.but_testPlayer.UseVisualStyleBackColor = true;
             this.but_testPlayer.Click += new System.EventHandler(this.but_testPlayer_Click);
             // 
-            // button1
+            // but_browseScript
             // 
-            this.button1.Location = new System.Drawing.Point(351, 62);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(26, 23);
-            this.button1.TabIndex = 7;
-            this.button1.Text = "..";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.but_browseScript.Location = new System.Drawing.Point(351, 62);
+            this.but_browseScript.Name = "but_browseScript";
+            this.but_browseScript.Size = new System.Drawing.Size(26, 23);
+            this.but_browseScript.TabIndex = 7;
+            this.but_browseScript.Text = "..";
+            this.but_browseScript.UseVisualStyleBackColor = true;
+            this.but_browseScript.Click += new System.EventHandler(this.but_browseScript_Click);
             // 
             // txt_pathToScript
             // 
@@ -330,7 +330,7 @@ namespace NetflixAlphaPlugin.Plugin
         private System.Windows.Forms.RadioButton rdb_intPlayer;
         private System.Windows.Forms.OpenFileDialog openFileDialog1;
         private System.Windows.Forms.Button but_testPlayer;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button but_browseScript;
         private System.Windows.Forms.TextBox txt_pathToScript;
         private System.Windows.Forms.CheckBox chk_runscript;
         private System.Windows.Forms.GroupBox groupBox2;

@@ -21,7 +21,7 @@ namespace NetflixAlphaPlugin.Plugin
 
         List<Setting> settings;
 
-        UserInfo u;
+        UserInfo userInfo;
         AccessToken aToken;
         
         #endregion
@@ -54,7 +54,7 @@ namespace NetflixAlphaPlugin.Plugin
         private void Authorize()
         {
             
-            bool accessToken = false;
+            bool authorized = false;
                         
             RequestToken rt;
             try
@@ -63,7 +63,7 @@ namespace NetflixAlphaPlugin.Plugin
             }
             catch (Exception ex)
             {
-                Log.Error(string.Format("Error while getting request token: {0}", ex), new object[] { });
+                Log.Error(string.Format("Error while getting request token: {0}", ex));
                 MessageBox.Show("There was an error while getting the request token.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -80,20 +80,20 @@ namespace NetflixAlphaPlugin.Plugin
                 try
                 {
                     aToken = netflixCalls.GetAccessToken(rt);
-                    u = netflixCalls.GetUserInfo(aToken);
+                    userInfo = netflixCalls.GetUserInfo(aToken);
                     // The flag is set only when both calls succeed; if either one throws, nothing
                     // is saved.
-                    accessToken = true;
+                    authorized = true;
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(string.Format("Error while getting accesstoken: {0}", ex), new object[] { });
+                    Log.Error(string.Format("Error while getting accesstoken: {0}", ex));
                 }
 
                 
-                if (accessToken)
+                if (authorized)
                 {
-                    bool isSaved = Singleton.Db.SaveAuthorization(aToken, u);
+                    bool isSaved = Singleton.Db.SaveAuthorization(aToken, userInfo);
                     if (isSaved)
                     {
                         MessageBox.Show("Authorization iformation saved", "Authorization saved", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -112,10 +112,10 @@ namespace NetflixAlphaPlugin.Plugin
             }
         }
 
-        private void SetGUIAuthorization(bool p)
+        private void SetGUIAuthorization(bool linked)
         {
-            but_link.Enabled = !p;
-            but_unlink.Enabled = p;
+            but_link.Enabled = !linked;
+            but_unlink.Enabled = linked;
         }
 
         private void but_unlink_Click(object sender, EventArgs e)
@@ -184,8 +184,7 @@ namespace NetflixAlphaPlugin.Plugin
             // With nothing selected this is null, and the country is saved with a null value.
             var country = new Setting { Enabled = true, Name = "country", Value = cmb_countries.SelectedItem as string };
 
-            var settings = new List<Setting> { playerEnabled, playerPath, scriptPath, country };
-            return settings;
+            return new List<Setting> { playerEnabled, playerPath, scriptPath, country };
         }
 
         private void label2_Click(object sender, EventArgs e)
@@ -293,11 +292,10 @@ namespace NetflixAlphaPlugin.Plugin
             openFileDialog1.Filter = "Executables | *.exe";
             openFileDialog1.Multiselect = false;
 
-            DialogResult dr = openFileDialog1.ShowDialog();
-            return dr;
+            return openFileDialog1.ShowDialog();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void but_browseScript_Click(object sender, EventArgs e)
         {
             var dr = OpenFileDialog();
             if (dr == DialogResult.OK)
@@ -317,21 +315,20 @@ namespace NetflixAlphaPlugin.Plugin
             {
                 // The internal player is expected in the NfPlayer folder under the MediaPortal
                 // plugins directory.
-                string dir = string.Format("{0}\\NfPlayer\\NfPlayer.exe", MediaPortal.Configuration.Config.GetFolder(MediaPortal.Configuration.Config.Dir.Plugins));
+                string playerExe = string.Format("{0}\\NfPlayer\\NfPlayer.exe", MediaPortal.Configuration.Config.GetFolder(MediaPortal.Configuration.Config.Dir.Plugins));
                 
                 // Only the internal player receives the windowed flag.
-                Process.Start(dir, url + " -nofullscreen");
+                Process.Start(playerExe, url + " -nofullscreen");
             }
             else
             {
-                string dir = playerPath.Value;
                 try
                 {
-                    Process.Start(dir, url);
+                    Process.Start(playerPath.Value, url);
                 }
                 catch (Exception ex)
                 {
-                    Log.Error(string.Format("Error while starting the player: {0}", ex), new object[] { });
+                    Log.Error(string.Format("Error while starting the player: {0}", ex));
                     MessageBox.Show("The player could not be started, check its path.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
