@@ -11,9 +11,9 @@ namespace NetflixAlphaPlugin
     {
         public static GUIDialogProgress CreateModalDialog(string heading)
         {
-            var dialog = (GUIDialogProgress)GUIWindowManager.GetWindow(101);
+            var dialog = (GUIDialogProgress)GUIWindowManager.GetWindow((int)GUIWindow.Window.WINDOW_DIALOG_PROGRESS);
             dialog.Reset();
-            dialog.DisplayProgressBar = true; ;
+            dialog.DisplayProgressBar = true;
             dialog.ShowWaitCursor = false;
             dialog.Percentage = 0;
             dialog.SetHeading(heading);
@@ -21,10 +21,10 @@ namespace NetflixAlphaPlugin
             return dialog;
         }
 
-        internal static void ShowOkDialog(string h, string msg)
+        internal static void ShowOkDialog(string heading, string msg)
         {
             var dialog = GUIWindowManager.GetWindow((int)GUIWindow.Window.WINDOW_DIALOG_OK) as GUIDialogOK;
-            dialog.SetHeading(h);
+            dialog.SetHeading(heading);
             dialog.SetLine(1, msg);
             dialog.DoModal(GUIWindowManager.ActiveWindow);
         }
@@ -79,8 +79,6 @@ namespace NetflixAlphaPlugin
         internal static void LoadDetailScreen(GUIFacadeControl facade, Netflix.Queues.CatalogItem t)
         {
 
-            var atag = facade.SelectedListItem.AlbumInfoTag;
-
             Dictionary<string, string> collection = new Dictionary<string, string>();
             collection.Add("#MovingPictures.Translation.Actors.Label", "Actors");
             collection.Add("#MovingPictures.Translation.Year.Label", "Year");            
@@ -108,7 +106,7 @@ namespace NetflixAlphaPlugin
 
             if (t.Runtime != 0)
             {
-                var durStr = String.Format(Config.Netflix.timeFormatStr, Convert.ToInt32(t.Runtime) / 60);
+                var durStr = String.Format(Config.Netflix.timeFormatStr, t.Runtime / 60);
                 GUIPropertyManager.SetProperty("#MovingPictures.SelectedMovie.runtime.localized.long", durStr);
             }
         }

@@ -31,7 +31,7 @@ namespace NetflixAlphaPlugin
         private ViewState lastState = new ViewState(ItemDataType.Home, null);
 
 
-        #region ISetupFrom implementation
+        #region ISetupForm implementation
 
 
 

@@ -122,7 +122,7 @@ namespace Netflix.Queues {
 			}
 		}
 
-		public string RuntimePretty { get { return String.Format ("{0} min", Convert.ToInt32 (Runtime) / 60); } }
+		public string RuntimePretty { get { return String.Format ("{0} min", Runtime / 60); } }
 
 		private Availability TitleInstantAvailability {
 			get {
@@ -201,7 +201,7 @@ namespace Netflix.Queues {
 				Year = year,
 				Duration = Runtime / 60,
 				AlbumInfoTag = mInfo,
-				Rating = (float)Math.Round ((double)(score * 2), 0) / 2f
+				Rating = (float)Math.Round (score * 2, 0) / 2f
 			};
 
 
