@@ -13,17 +13,16 @@ namespace NetflixAlphaPlugin
 
         public static BrowserItem[] FindAll()
         {
-            string currentVersionRegistry = @"SOFTWARE\Clients\StartMenuInternet";
-            RegistryKey rk = Registry.LocalMachine.OpenSubKey(currentVersionRegistry);
+            string startMenuInternetKey = @"SOFTWARE\Clients\StartMenuInternet";
+            RegistryKey rk = Registry.LocalMachine.OpenSubKey(startMenuInternetKey);
             BrowserItem[] items = null;
             if (rk != null)
             {
                 items = new BrowserItem[rk.SubKeyCount];
                 int it = 0;
-                string[] localMachine = rk.GetSubKeyNames();
-                foreach (string browserKey in localMachine)
+                foreach (string browserKey in rk.GetSubKeyNames())
                 {
-                    RegistryKey browserRegKey = Registry.LocalMachine.OpenSubKey(currentVersionRegistry + "\\" + browserKey);
+                    RegistryKey browserRegKey = Registry.LocalMachine.OpenSubKey(startMenuInternetKey + "\\" + browserKey);
                     RegistryKey commandRegKey = browserRegKey.OpenSubKey(@"shell\open\command");
                     items[it++] = new BrowserItem()
                     {

@@ -11,25 +11,23 @@ namespace NetflixAlphaPlugin
 
         public static SignalObject CreateMessage(int progress, string text)
         {
-            var n = new SignalObject
+            return new SignalObject
             {
                 Type = SignalObjectType.Message,
                 Text = text,
                 Value = progress,
             };
-            return n;
         }
 
         public static SignalObject CreateError(int progress, string text, Exception e)
         {
-            var n = new SignalObject
+            return new SignalObject
             {
                 Type = SignalObjectType.Error,
                 Text = text,
                 Value = progress,
                 Payload=e
             };
-            return n;
         }
 
 
