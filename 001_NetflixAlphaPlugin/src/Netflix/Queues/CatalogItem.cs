@@ -195,7 +195,7 @@ namespace Netflix.Queues {
 
 			float score = Convert.ToSingle (AverageRating, new CultureInfo ("EN-us"));
 
-			GUIListItem item = new GUIListItem () {
+			return new GUIListItem () {
 				Label = Title,
 				ThumbnailImage = FileName,
 				Year = year,
@@ -203,9 +203,6 @@ namespace Netflix.Queues {
 				AlbumInfoTag = mInfo,
 				Rating = (float)Math.Round (score * 2, 0) / 2f
 			};
-
-
-			return item;
 		}
 
 		public void SetFileNameBasePath (string basePath) { fileNameBasePath = basePath; }
